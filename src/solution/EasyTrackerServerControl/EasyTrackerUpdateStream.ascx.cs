@@ -54,6 +54,20 @@ namespace EasyTrackerServerControl
             }
         }
 
+        protected override void CreateControlHierarchy(bool useDataSource)
+        {
+            base.CreateControlHierarchy(useDataSource);
+            if (this.Template != null)
+            {
+                Control container = new Control();
+                this.Template.InstantiateIn(container);
+                this.Controls.Add(container);
+                if (useDataSource)
+                {
+                    container.DataBind();
+                }
+            }
+        }
 
         public override void RenderControl(HtmlTextWriter writer)
         {
